@@ -2,7 +2,6 @@ using Autofac.Extras.DynamicProxy;
 using BrileTia.Core.Aop;
 using BrileTia.Db;
 using BrileTia.Entity;
-using BrileTia.Enum;
 using BrileTia.Utility;
 using Newtonsoft.Json.Linq;
 using static BrileTia.Core.Config.HardwareUnique;

@@ -1,0 +1,44 @@
+using System.Threading;
+using BrileTia.Guard;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace BrileTia.Package.Net
+{
+    /// <summary>
+    /// Sends messages to the backend over the WatchDog's connection.
+    /// </summary>
+    public class WebsocketPackage
+    {
+        /// <summary>
+        /// Sends a v1 message; while the connection is closed the message is dropped.
+        /// </summary>
+        public void V1(string type, JToken data, string to = "-1")
+        {
+            Send(type, data, to, "v1");
+        }
+
+        /// <summary>
+        /// Sends a v3 message from the thread pool, so the caller does not wait.
+        /// </summary>
+        public void V3Ansy(string type, JToken data, string to)
+        {
+            ThreadPool.QueueUserWorkItem(state => Send(type, data, to, "v3"));
+        }
+
+        private void Send(string type, JToken data, string to, string version)
+        {
+            var socket = WatchDog.Instance().Socket;
+            if (socket == null || !socket.IsAlive)
+            {
+                return;
+            }
+            JObject json = new JObject();
+            json["type"] = type;
+            json["data"] = data;
+            json["to"] = to;
+            json["version"] = version;
+            socket.Send(json.ToString(Formatting.None));
+        }
+    }
+}
