@@ -8,14 +8,24 @@ using BrileTia.Forms;
 
 namespace BrileTia
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
-        /// The entry point: the folders, the error service, the audio device, the container and the guards, the
-        /// configs, then the main window.
+        /// The entry point: the start, then the main window's message loop.
         /// </summary>
         [STAThread]
         static void Main()
+        {
+            Application.EnableVisualStyles();
+            Start();
+            Application.Run(C.Resolve<Main>());
+        }
+
+        /// <summary>
+        /// Everything before the main window: the folders, the error service, the audio device, the container
+        /// and the guards, then the configs.
+        /// </summary>
+        public static void Start()
         {
             Directory.CreateDirectory(GlobalData.StartupPath + "\\Bin\\Data");
             Directory.CreateDirectory(GlobalData.StartupPath + "\\Bin\\Debug");
@@ -23,11 +33,9 @@ namespace BrileTia
             SystemErrorService.Singleton.Start();
             AppDomain.CurrentDomain.UnhandledException += (sender, e) => SystemErrorService.Singleton.SaveLocal(e.ExceptionObject.ToString());
             Application.ThreadException += (sender, e) => SystemErrorService.Singleton.SaveLocal(e.Exception.ToString());
-            Application.EnableVisualStyles();
             Core.Start.Handle();
             BootstrapService.Load();
             BootstrapService.Run();
-            Application.Run(C.Resolve<Main>());
         }
     }
 }

@@ -22,7 +22,7 @@ namespace BrileTia.Core
             MMDeviceEnumerator DevEnum = new MMDeviceEnumerator();
             // Stores the default multimedia render device globally. Anything that touches
             // GlobalObject.AudioDevice must run after this.
-            Config.GlobalObject.AudioDevice = DevEnum.GetDefaultAudioEndpoint(EDataFlow.eRender, ERole.eMultimedia);
+            BrileTia.Config.GlobalObject.AudioDevice = DevEnum.GetDefaultAudioEndpoint(EDataFlow.eRender, ERole.eMultimedia);
         }
 
         #endregion

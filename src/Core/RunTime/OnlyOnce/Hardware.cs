@@ -3,8 +3,6 @@ using BrileTia.Config;
 using BrileTia.Core.API;
 using BrileTia.Core.Aop;
 using BrileTia.Core.Config;
-using BrileTia.Core.Interface;
-using BrileTia.Core.Service;
 using BrileTia.Hardware.Computer.Entity;
 using BrileTia.Hardware.Computer.Parameter;
 using BrileTia.Utility;

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace BrileTia.Software.Application
+{
+    /// <summary>
+    /// Programs (process names) started and stopped since the last look at the process list.
+    /// </summary>
+    public class RuntimeService
+    {
+        private static readonly object Lock = new object();
+        private static HashSet<string> _running;
+        private static readonly List<string> Started = new List<string>();
+        private static readonly List<string> Stopped = new List<string>();
+
+        /// <summary>
+        /// Takes the running programs as the baseline, so they are not reported as started.
+        /// </summary>
+        public static void Init()
+        {
+            lock (Lock)
+            {
+                _running = Names();
+            }
+        }
+
+        /// <summary>
+        /// Forgets the baseline and the unsent changes; the next look takes a new baseline.
+        /// </summary>
+        public static void Reset()
+        {
+            lock (Lock)
+            {
+                _running = null;
+                Started.Clear();
+                Stopped.Clear();
+            }
+        }
+
+        /// <summary>
+        /// At most five started programs, as [{"ProcessName":..}]; the rest come on later calls.
+        /// </summary>
+        public static JToken RunTop5()
+        {
+            lock (Lock)
+            {
+                Look();
+                return Take(Started);
+            }
+        }
+
+        /// <summary>
+        /// At most five stopped programs, as [{"ProcessName":..}]; the rest come on later calls.
+        /// </summary>
+        public static JToken StopTop5()
+        {
+            lock (Lock)
+            {
+                Look();
+                return Take(Stopped);
+            }
+        }
+
+        private static void Look()
+        {
+            var names = Names();
+            if (_running != null)
+            {
+                Started.AddRange(names.Except(_running));
+                Stopped.AddRange(_running.Except(names));
+            }
+            _running = names;
+        }
+
+        private static JToken Take(List<string> names)
+        {
+            var top = names.Take(5).ToList();
+            names.RemoveRange(0, top.Count);
+            return new JArray(top.Select(it => new JObject { ["ProcessName"] = it }));
+        }
+
+        private static HashSet<string> Names()
+        {
+            var names = new HashSet<string>();
+            foreach (var process in Process.GetProcesses())
+            {
+                try
+                {
+                    // Kernel threads have no executable file: they are not programs.
+                    if (Path.IsPathRooted(process.MainModule.FileName))
+                    {
+                        names.Add(process.ProcessName);
+                    }
+                }
+                catch (Exception)
+                {
+                    // The process ended after the list was taken, or may not be read.
+                }
+                process.Dispose();
+            }
+            return names;
+        }
+    }
+}

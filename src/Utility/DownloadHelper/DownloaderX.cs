@@ -1,0 +1,40 @@
+using System.Threading.Tasks;
+using WindowsFormsApp1;
+
+namespace BrileTia.Utility.DownloadHelper
+{
+    /// <summary>
+    /// One download made by DownloaderXFactory, carrying its data.
+    /// </summary>
+    public class DownloaderX<T>
+    {
+        private readonly string id;
+
+        private readonly DownloaderXFactory factory;
+
+        internal DownloaderX(string id, T data, DownloaderXFactory factory)
+        {
+            this.id = id;
+            this.factory = factory;
+            GetData = data;
+        }
+
+        /// <summary>
+        /// The data the download was created with.
+        /// </summary>
+        public T GetData { get; }
+
+        internal MultiThreadDownloader Downloader { get; private set; }
+
+        /// <summary>
+        /// Starts downloading url into path; the task ends when the download completes, pauses or stops.
+        /// </summary>
+        public Task DownloadFileTaskAsync(string url, string path)
+        {
+            Downloader = new MultiThreadDownloader(url, path);
+            Downloader.ProgressChanged += (sender, e) => factory.OnProgress(this, Downloader);
+            Downloader.Completed += (sender, e) => factory.OnCompleted(id, this, Downloader);
+            return Downloader.Start();
+        }
+    }
+}
