@@ -13,7 +13,11 @@ namespace BrileTia.Guard
     {
         private static Oauth _instance = new Oauth();
 
+        private object _lock = new object();
+
         private bool _isConfigLoad;
+
+        private bool _isOpen;
 
         public static Oauth Instance()
         {
@@ -23,7 +27,7 @@ namespace BrileTia.Guard
         public void Start()
         {
             GlobalData.ProcessCore.ConfigLoadCompleteEvent += ConfigLoadComplete;
-            GlobalData.ProcessCore.OauthEvent += (sender, e) => Request();
+            GlobalData.ProcessCore.OauthEvent += Opened;
             GlobalData.ProcessCore.UnOauthEvent += UnOauth;
         }
 
@@ -40,20 +44,35 @@ namespace BrileTia.Guard
                 config.MachineCode = Environment.MachineName;
                 C.Resolve<Core.Config.Client>().Save(config);
             }
-            _isConfigLoad = true;
+            lock (_lock)
+            {
+                _isConfigLoad = true;
+                if (!_isOpen)
+                {
+                    return;
+                }
+            }
             Request();
         }
 
         /// <summary>
-        /// Sends the authorization request; nothing is sent before the config has loaded or while the WebSocket
-        /// is closed, since both callers come round again.
+        /// Each time the WebSocket opens; before the config has loaded, the config's loading sends the request.
         /// </summary>
-        public void Request()
+        private void Opened(object sender, EventArgs e)
         {
-            if (!_isConfigLoad || !WatchDog.Instance().Socket.IsAlive)
+            lock (_lock)
             {
-                return;
+                _isOpen = true;
+                if (!_isConfigLoad)
+                {
+                    return;
+                }
             }
+            Request();
+        }
+
+        private void Request()
+        {
             JObject data = new JObject();
             data["machine_code"] = GlobalObject.ClientConfig.MachineCode;
             data["unique_identification"] = GlobalObject.ClientConfig.UniqueIdentification;

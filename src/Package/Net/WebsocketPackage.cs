@@ -15,30 +15,37 @@ namespace BrileTia.Package.Net
         /// </summary>
         public void V1(string type, JToken data, string to = "-1")
         {
-            Send(type, data, to, "v1");
+            Send(Message(type, data, to, "v1"));
         }
 
         /// <summary>
-        /// Sends a v3 message from the thread pool, so the caller does not wait.
+        /// Sends a v3 message from the thread pool, so the caller does not wait; the message is written at once,
+        /// so the caller may go on changing its data.
         /// </summary>
         public void V3Ansy(string type, JToken data, string to)
         {
-            ThreadPool.QueueUserWorkItem(state => Send(type, data, to, "v3"));
+            string message = Message(type, data, to, "v3");
+            ThreadPool.QueueUserWorkItem(state => Send(message));
         }
 
-        private void Send(string type, JToken data, string to, string version)
+        private static string Message(string type, JToken data, string to, string version)
+        {
+            JObject json = new JObject();
+            json["type"] = type;
+            json["data"] = data;
+            json["to"] = to;
+            json["version"] = version;
+            return json.ToString(Formatting.None);
+        }
+
+        private static void Send(string message)
         {
             var socket = WatchDog.Instance().Socket;
             if (socket == null || !socket.IsAlive)
             {
                 return;
             }
-            JObject json = new JObject();
-            json["type"] = type;
-            json["data"] = data;
-            json["to"] = to;
-            json["version"] = version;
-            socket.Send(json.ToString(Formatting.None));
+            socket.Send(message);
         }
     }
 }
