@@ -10,7 +10,7 @@ namespace BrileTia.Utility
     /// </summary>
     public class SoftHelper
     {
-        private static readonly string[] UninstallPaths =
+        private static readonly string[] _uninstallPaths =
         {
             @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall",
             @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall"
@@ -23,7 +23,7 @@ namespace BrileTia.Utility
         public static List<SoftInfo> GetSoftWares()
         {
             var list = new List<SoftInfo>();
-            foreach (var path in UninstallPaths)
+            foreach (var path in _uninstallPaths)
             {
                 // Every key is disposed: Mono keeps an open key's values cached, so a value
                 // edited on disk is read afresh only after its key has been closed.

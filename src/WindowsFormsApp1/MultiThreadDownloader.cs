@@ -10,29 +10,29 @@ namespace WindowsFormsApp1
     /// </summary>
     public class MultiThreadDownloader
     {
-        private readonly object locker = new object();
+        private readonly object _locker = new object();
 
-        private readonly string url;
+        private readonly string _url;
 
-        private readonly string path;
+        private readonly string _path;
 
-        private int runs;
+        private int _runs;
 
         /// <summary>
         /// The number of the run that should go on, 0 when none should.
         /// </summary>
-        private volatile int current;
+        private volatile int _current;
 
-        private bool cancelled;
+        private bool _cancelled;
 
-        private HttpWebRequest request;
+        private HttpWebRequest _request;
 
-        private Task task;
+        private Task _task;
 
         public MultiThreadDownloader(string url, string path)
         {
-            this.url = url;
-            this.path = path;
+            _url = url;
+            _path = path;
         }
 
         /// <summary>
@@ -73,11 +73,11 @@ namespace WindowsFormsApp1
         /// </summary>
         public Task Start()
         {
-            lock (locker)
+            lock (_locker)
             {
-                int run = current = ++runs;
-                task = Task.Run(() => Run(false, run));
-                return task;
+                int run = _current = ++_runs;
+                _task = Task.Run(() => Run(false, run));
+                return _task;
             }
         }
 
@@ -86,14 +86,14 @@ namespace WindowsFormsApp1
         /// </summary>
         public bool Pause()
         {
-            lock (locker)
+            lock (_locker)
             {
-                if (current == 0)
+                if (_current == 0)
                 {
                     return false;
                 }
-                current = 0;
-                request?.Abort();
+                _current = 0;
+                _request?.Abort();
                 return true;
             }
         }
@@ -103,14 +103,14 @@ namespace WindowsFormsApp1
         /// </summary>
         public bool Resume()
         {
-            lock (locker)
+            lock (_locker)
             {
-                if (current != 0 || cancelled)
+                if (_current != 0 || _cancelled)
                 {
                     return false;
                 }
-                int run = current = ++runs;
-                task = task.ContinueWith(t => Run(true, run));
+                int run = _current = ++_runs;
+                _task = _task.ContinueWith(t => Run(true, run));
                 return true;
             }
         }
@@ -120,12 +120,12 @@ namespace WindowsFormsApp1
         /// </summary>
         public void Cancel()
         {
-            lock (locker)
+            lock (_locker)
             {
-                cancelled = true;
-                current = 0;
-                request?.Abort();
-                task = task.ContinueWith(t => File.Delete(path));
+                _cancelled = true;
+                _current = 0;
+                _request?.Abort();
+                _task = _task.ContinueWith(t => File.Delete(_path));
             }
         }
 
@@ -133,25 +133,25 @@ namespace WindowsFormsApp1
         {
             try
             {
-                long offset = resume && File.Exists(path) ? new FileInfo(path).Length : 0;
-                var req = (HttpWebRequest)WebRequest.Create(url);
+                long offset = resume && File.Exists(_path) ? new FileInfo(_path).Length : 0;
+                var req = (HttpWebRequest)WebRequest.Create(_url);
                 // Its own connection group, so long downloads do not use up the host's two connections.
-                req.ConnectionGroupName = path;
+                req.ConnectionGroupName = _path;
                 if (offset > 0)
                 {
                     req.AddRange(offset);
                 }
-                lock (locker)
+                lock (_locker)
                 {
-                    if (current != run)
+                    if (_current != run)
                     {
                         return;
                     }
-                    request = req;
+                    _request = req;
                 }
                 using (var response = (HttpWebResponse)req.GetResponse())
                 using (var stream = response.GetResponseStream())
-                using (var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+                using (var file = new FileStream(_path, FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     if (response.StatusCode != HttpStatusCode.PartialContent)
                     {
@@ -169,7 +169,7 @@ namespace WindowsFormsApp1
                     {
                         file.Write(buffer, 0, read);
                         TotalBytesReceived += read;
-                        if (current != run)
+                        if (_current != run)
                         {
                             return;
                         }
@@ -185,26 +185,26 @@ namespace WindowsFormsApp1
                         throw new IOException("The connection closed before the whole file arrived.");
                     }
                 }
-                lock (locker)
+                lock (_locker)
                 {
-                    if (current != run)
+                    if (_current != run)
                     {
                         return;
                     }
-                    current = 0;
+                    _current = 0;
                 }
                 Completed?.Invoke(this, EventArgs.Empty);
             }
             catch (Exception e)
             {
                 // A failure leaves the download paused, so a resume can go on with it.
-                lock (locker)
+                lock (_locker)
                 {
-                    if (current != run)
+                    if (_current != run)
                     {
                         return;
                     }
-                    current = 0;
+                    _current = 0;
                 }
                 C.ReportError(e);
             }

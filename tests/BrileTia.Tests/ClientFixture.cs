@@ -46,6 +46,8 @@ namespace BrileTia.Tests
             Backend.Start();
             Program.Start();
             Assert.True(Wait(() => GlobalData.DeviceID == 5));
+            // The first running state comes after the once-only steps have started, the volume patrol among them.
+            Assert.True(Wait(() => Printed.Count("ws> {\"type\":\"pc/computer/runtime\"") > 0));
         }
 
         public static bool Wait(Func<bool> condition, int seconds = 30)

@@ -13,14 +13,14 @@ namespace BrileTia.Software.Application
     /// </summary>
     public class ApplicationService
     {
-        private static readonly object Lock = new object();
+        private static readonly object _lock = new object();
 
         /// <summary>
         /// Forgets the stored list and the unsent changes, so the next scan reports all installed software as new.
         /// </summary>
         public static void ReSet()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 new LastSoftUpdate().Set("");
                 NewSoft.Queue = new ConcurrentQueue<JToken>();
@@ -35,7 +35,7 @@ namespace BrileTia.Software.Application
         /// </summary>
         public static void Scan()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 var config = new LastSoftUpdate();
                 var installed = SoftHelper.GetSoftWares();

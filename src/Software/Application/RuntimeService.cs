@@ -12,17 +12,17 @@ namespace BrileTia.Software.Application
     /// </summary>
     public class RuntimeService
     {
-        private static readonly object Lock = new object();
+        private static readonly object _lock = new object();
         private static HashSet<string> _running;
-        private static readonly List<string> Started = new List<string>();
-        private static readonly List<string> Stopped = new List<string>();
+        private static readonly List<string> _started = new List<string>();
+        private static readonly List<string> _stopped = new List<string>();
 
         /// <summary>
         /// Takes the running programs as the baseline, so they are not reported as started.
         /// </summary>
         public static void Init()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 _running = Names();
             }
@@ -33,11 +33,11 @@ namespace BrileTia.Software.Application
         /// </summary>
         public static void Reset()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 _running = null;
-                Started.Clear();
-                Stopped.Clear();
+                _started.Clear();
+                _stopped.Clear();
             }
         }
 
@@ -46,10 +46,10 @@ namespace BrileTia.Software.Application
         /// </summary>
         public static JToken RunTop5()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 Look();
-                return Take(Started);
+                return Take(_started);
             }
         }
 
@@ -58,10 +58,10 @@ namespace BrileTia.Software.Application
         /// </summary>
         public static JToken StopTop5()
         {
-            lock (Lock)
+            lock (_lock)
             {
                 Look();
-                return Take(Stopped);
+                return Take(_stopped);
             }
         }
 
@@ -70,8 +70,8 @@ namespace BrileTia.Software.Application
             var names = Names();
             if (_running != null)
             {
-                Started.AddRange(names.Except(_running));
-                Stopped.AddRange(_running.Except(names));
+                _started.AddRange(names.Except(_running));
+                _stopped.AddRange(_running.Except(names));
             }
             _running = names;
         }

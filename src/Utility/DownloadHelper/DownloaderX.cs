@@ -8,14 +8,14 @@ namespace BrileTia.Utility.DownloadHelper
     /// </summary>
     public class DownloaderX<T>
     {
-        private readonly string id;
+        private readonly string _id;
 
-        private readonly DownloaderXFactory factory;
+        private readonly DownloaderXFactory _factory;
 
         internal DownloaderX(string id, T data, DownloaderXFactory factory)
         {
-            this.id = id;
-            this.factory = factory;
+            _id = id;
+            _factory = factory;
             GetData = data;
         }
 
@@ -32,8 +32,8 @@ namespace BrileTia.Utility.DownloadHelper
         public Task DownloadFileTaskAsync(string url, string path)
         {
             Downloader = new MultiThreadDownloader(url, path);
-            Downloader.ProgressChanged += (sender, e) => factory.OnProgress(this, Downloader);
-            Downloader.Completed += (sender, e) => factory.OnCompleted(id, this, Downloader);
+            Downloader.ProgressChanged += (sender, e) => _factory.OnProgress(this, Downloader);
+            Downloader.Completed += (sender, e) => _factory.OnCompleted(_id, this, Downloader);
             return Downloader.Start();
         }
     }

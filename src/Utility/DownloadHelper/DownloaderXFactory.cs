@@ -9,7 +9,7 @@ namespace BrileTia.Utility.DownloadHelper
     /// </summary>
     public class DownloaderXFactory
     {
-        private readonly Dictionary<string, DownloaderX<DownloaderXModel>> downloads = new Dictionary<string, DownloaderX<DownloaderXModel>>();
+        private readonly Dictionary<string, DownloaderX<DownloaderXModel>> _downloads = new Dictionary<string, DownloaderX<DownloaderXModel>>();
 
         /// <summary>
         /// Raised while a download runs; sender is its DownloaderX.
@@ -26,14 +26,14 @@ namespace BrileTia.Utility.DownloadHelper
         /// </summary>
         public DownloaderX<DownloaderXModel> Create(string id, DownloaderXModel model)
         {
-            lock (downloads)
+            lock (_downloads)
             {
-                if (downloads.ContainsKey(id))
+                if (_downloads.ContainsKey(id))
                 {
                     return null;
                 }
                 var download = new DownloaderX<DownloaderXModel>(id, model, this);
-                downloads.Add(id, download);
+                _downloads.Add(id, download);
                 return download;
             }
         }
@@ -44,13 +44,13 @@ namespace BrileTia.Utility.DownloadHelper
         public void Stop(string id)
         {
             DownloaderX<DownloaderXModel> download;
-            lock (downloads)
+            lock (_downloads)
             {
-                if (!downloads.TryGetValue(id, out download))
+                if (!_downloads.TryGetValue(id, out download))
                 {
                     throw new Exception("文件下载任务不存在");
                 }
-                downloads.Remove(id);
+                _downloads.Remove(id);
             }
             download.Downloader?.Cancel();
         }
@@ -78,11 +78,11 @@ namespace BrileTia.Utility.DownloadHelper
 
         internal void OnCompleted(string id, object sender, MultiThreadDownloader downloader)
         {
-            lock (downloads)
+            lock (_downloads)
             {
-                if (downloads.TryGetValue(id, out var download) && download == sender)
+                if (_downloads.TryGetValue(id, out var download) && download == sender)
                 {
-                    downloads.Remove(id);
+                    _downloads.Remove(id);
                 }
             }
             DownloadFileCompleted?.Invoke(sender, downloader);
@@ -90,9 +90,9 @@ namespace BrileTia.Utility.DownloadHelper
 
         private MultiThreadDownloader Find(string id)
         {
-            lock (downloads)
+            lock (_downloads)
             {
-                return downloads.TryGetValue(id, out var download) ? download.Downloader : null;
+                return _downloads.TryGetValue(id, out var download) ? download.Downloader : null;
             }
         }
     }

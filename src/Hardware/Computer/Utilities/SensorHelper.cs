@@ -9,7 +9,7 @@ namespace BrileTia.Hardware.Computer.Utilities
     /// </summary>
     internal static class SensorHelper
     {
-        private static readonly OhmComputer computer = Open();
+        private static readonly OhmComputer _computer = Open();
 
         private static OhmComputer Open()
         {
@@ -23,7 +23,7 @@ namespace BrileTia.Hardware.Computer.Utilities
         /// </summary>
         public static IHardware Find(params HardwareType[] types)
         {
-            IHardware hardware = computer.Hardware.FirstOrDefault(h => types.Contains(h.HardwareType));
+            IHardware hardware = _computer.Hardware.FirstOrDefault(h => types.Contains(h.HardwareType));
             hardware?.Update();
             return hardware;
         }
