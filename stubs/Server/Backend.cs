@@ -48,6 +48,11 @@ namespace Server
         public int UserId { get; set; } = 1;
 
         /// <summary>
+        /// An API path that is answered with code 101 and no data, as a backend that refuses the call; null: none.
+        /// </summary>
+        public string Refused { get; set; }
+
+        /// <summary>
         /// A backend on 127.0.0.1:<paramref name="port"/>, keeping cloud objects in <paramref name="storageFolder"/>,
         /// sending them at most <paramref name="bytesPerSecond"/> (0: no cap), and printing to <paramref name="output"/>.
         /// </summary>
@@ -190,7 +195,7 @@ namespace Server
             {
                 if (url[0].StartsWith("/cos/"))
                 {
-                    Cloud(request, context.Response, WebUtility.UrlDecode(url[0].Substring(5)).TrimStart('/'));
+                    Cloud(request, context.Response, Uri.UnescapeDataString(url[0].Substring(5)).TrimStart('/'));
                 }
                 else if (url[0].StartsWith("/pc/"))
                 {
@@ -220,6 +225,11 @@ namespace Server
             string message = "ok";
             switch (path)
             {
+                case string refused when refused == Refused:
+                    code = 101;
+                    message = refused + " refused";
+                    data = null;
+                    break;
                 case "/pc/qcloudcossts/pc":
                     string token = Guid.NewGuid().ToString("N");
                     lock (_tokens) _tokens.Add(token);

@@ -81,6 +81,33 @@ namespace BrileTia.Tests
         }
 
         [Fact]
+        public void RefusedCallsAnswerTheAppOnce()
+        {
+            string file = Path.Combine(Folder, "refused.txt");
+            File.WriteAllText(file, "refused " + Folder);
+            string token = "/pc/qcloudcossts/pc";
+            Backend.Refused = token;
+            try
+            {
+                Command("preview", new JObject { ["path"] = file, ["platform"] = "android", ["user_id"] = "9" });
+                Assert.True(Wait(() => Printed.Count("\"pc/systemio/pust\"", "\"code\":101", token + " refused") == 1));
+                Command("send_file_to_computer", new JObject { ["user_id"] = "9", ["target_computer_id"] = "6", ["platform"] = "android", ["files"] = new JArray(new JObject { ["file_path"] = file }) });
+                Assert.True(Wait(() => Printed.Count("\"pc/systemio/pust\"", "\"code\":101", token + " refused") == 2));
+                Command("share_file", new JObject { ["file"] = file, ["platform"] = "android", ["user_id"] = "9" });
+                Assert.True(Answered("app/file/share_file", token + " refused", 102));
+                Backend.Refused = "/pc/cloudfile/shareadd";
+                Command("share_file", new JObject { ["file"] = file, ["platform"] = "android", ["user_id"] = "9" });
+                Assert.True(Answered("app/file/share_file", "/pc/cloudfile/shareadd refused", 102));
+            }
+            finally
+            {
+                Backend.Refused = null;
+            }
+            // Without a token there is nothing to upload with, so no failed upload is answered after the refusal.
+            Assert.False(Wait(() => Printed.Count("文件预览上传失败", file) + Printed.Count("发送失败", file) > 0, 3));
+        }
+
+        [Fact]
         public void DownloadPausesResumesCancelsAndSaves()
         {
             byte[] bytes = new byte[3 << 20];
@@ -117,6 +144,15 @@ namespace BrileTia.Tests
             Assert.Equal(2, copies.Length);
             Assert.All(copies, copy => Assert.Equal(bytes, File.ReadAllBytes(copy)));
             Array.ForEach(copies, File.Delete);
+
+            // A key names its folders with "/" and may hold spaces: each part is escaped for the URL path.
+            Directory.CreateDirectory(Path.Combine(Storage, "saved"));
+            File.WriteAllText(Path.Combine(Storage, "saved", "a b.txt"), Folder);
+            string spaced = "spaced-" + Path.GetFileName(Folder) + ".txt";
+            Command("share_save_download", new JArray(new JObject { ["file_key"] = "saved/a b.txt", ["file_url"] = GlobalConfig.CloudURL, ["file_save_download_id"] = "45", ["file_name"] = spaced, ["user_id"] = "9" }));
+            Assert.True(Wait(() => Printed.Count("POST /pc/filesavedownload/", "file_save_download_id=45") == 1));
+            Assert.Equal(Folder, File.ReadAllText(Path.Combine(desktop, "HiPC下载_" + spaced)));
+            File.Delete(Path.Combine(desktop, "HiPC下载_" + spaced));
         }
 
         private static JObject Upload(string id, string name)

@@ -76,9 +76,8 @@ namespace BrileTia.Core.Error
         {
             lock (_lock)
             {
-                // ReadLines is lazy. Without enumeration the file is opened at most and never
-                // read.
-                File.ReadLines(_filePath, Encoding.UTF8);
+                // Reads the whole file and closes it at once.
+                File.ReadAllLines(_filePath, Encoding.UTF8);
             }
         }
 

@@ -234,8 +234,11 @@ namespace BrileTia.Core.Error
                 string file = this.GetPath();
                 if (File.Exists(file))
                 {
-                    // Replaces the list wholesale. Anything Added before Init ran is discarded.
-                    errorArray = File.ReadAllLines(file, Encoding.UTF8).ToList();
+                    // Replaces the list under the lock, with the file that each Add before Init has saved.
+                    lock (_lock)
+                    {
+                        errorArray = File.ReadAllLines(file, Encoding.UTF8).ToList();
+                    }
                 }
             }
             catch (Exception e)

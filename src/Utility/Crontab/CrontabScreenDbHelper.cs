@@ -23,14 +23,11 @@ namespace BrileTia.Utility.Crontab
                 IsAutoCloseConnection = true,
                 InitKeyType = InitKeyType.Attribute
             });
-            using (_client)
-            {
-                // Creates the database and both tables from their attributes before any query
-                // runs.
-                _client.DbMaintenance.CreateDatabase();
-                _client.CodeFirst.InitTables(typeof(CrontabScreenRunLoggin));
-                _client.CodeFirst.InitTables(typeof(CrontabScreenTaskModel));
-            }
+            // Creates the database and both tables from their attributes before any query
+            // runs; the client stays open for the queries below.
+            _client.DbMaintenance.CreateDatabase();
+            _client.CodeFirst.InitTables(typeof(CrontabScreenRunLoggin));
+            _client.CodeFirst.InitTables(typeof(CrontabScreenTaskModel));
         }
 
 

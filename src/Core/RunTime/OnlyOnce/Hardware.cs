@@ -262,9 +262,8 @@ namespace BrileTia.Core.RunTime.OnlyOnce
                 List<string> list2 = new List<string>();
                 foreach (Win32VideoControllerInfo info in HardwareConfig.Win32VideoController)
                 {
-                    // The comparison uses Caption, but Name is what gets stored, so the two must
-                    // match for the check to ever skip the upload.
-                    list.Add(info.Caption);
+                    // Video controllers are keyed on Name, as they are stored.
+                    list.Add(info.Name);
                 }
                 foreach (JToken json in local)
                 {

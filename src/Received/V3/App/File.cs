@@ -57,7 +57,11 @@ namespace BrileTia.Received.V3.App
             var uploadToken = HttpAPI.Get("/pc/qcloudcossts/pc", 0);
 
             if ((int)uploadToken["code"] == 5001) C.ToApp("pc/systemio/pust", 5001, uploadToken["data"], uploadToken["message"].ToString());
-            if ((int)uploadToken["code"] != 100) C.ToApp("pc/systemio/pust", (int)uploadToken["code"], null, uploadToken["message"].ToString());
+            if ((int)uploadToken["code"] != 100)
+            {
+                C.ToApp("pc/systemio/pust", (int)uploadToken["code"], null, uploadToken["message"].ToString());
+                return;
+            }
 
 
             retJson["data"] = new JObject();
@@ -125,7 +129,7 @@ namespace BrileTia.Received.V3.App
 
 
 
-        static DateTime beginTime;
+        static System.Collections.Concurrent.ConcurrentDictionary<int, DateTime> beginTime = new System.Collections.Concurrent.ConcurrentDictionary<int, DateTime>();
         static object locker = new object();
 
         static Dictionary<int, bool> existList = new Dictionary<int, bool>();
@@ -145,7 +149,7 @@ namespace BrileTia.Received.V3.App
             //获取开始时间
             if (multiThreadDownloader.TotalProgress <= 1)
             {
-                beginTime = DateTime.Now;
+                beginTime[data.Id] = DateTime.Now;
             }
 
             if (multiThreadDownloader.TotalProgress == 100)
@@ -192,7 +196,7 @@ namespace BrileTia.Received.V3.App
             GlobalPackage.Websocket.V3Ansy("pc/push/app", jsonObject, "-1");
 
             //每隔3秒通知后端一次
-            TimeSpan t3 = DateTime.Now - beginTime;
+            TimeSpan t3 = DateTime.Now - beginTime.GetOrAdd(data.Id, DateTime.MinValue);
             if ((int)t3.TotalSeconds >= 3)
             {
                 Console.WriteLine(data.Data["file_name"].ToString() + " - " + data.Data["id"].ToString() + " - " + "已下载:" + t3.TotalSeconds.ToString() + " 秒" + " 通知后端");
@@ -210,7 +214,7 @@ namespace BrileTia.Received.V3.App
                 GlobalPackage.Websocket.V3Ansy("pc/file/download_progress", ctxJson, "-1");
 
 
-                beginTime = DateTime.Now;
+                beginTime[data.Id] = DateTime.Now;
             }
 
         }
@@ -546,6 +550,7 @@ namespace BrileTia.Received.V3.App
                                 Console.WriteLine(retJson);
                                 GlobalPackage.Websocket.V3Ansy("pc/push/app", retJson, "-1");
                             }
+                            else throw new Exception(addFilesharev2Run["message"].ToString());
                         }
                         else
                         {
@@ -580,6 +585,7 @@ namespace BrileTia.Received.V3.App
                                     Console.WriteLine(retJson);
                                     GlobalPackage.Websocket.V3Ansy("pc/push/app", retJson, "-1");
                                 }
+                                else throw new Exception(shareAddRun["message"].ToString());
                             }
                             else
                             {
@@ -593,7 +599,9 @@ namespace BrileTia.Received.V3.App
                             }
                         }
                     }
+                    else throw new Exception(md5CheckRun["message"].ToString());
                 }
+                else throw new Exception(qcloudstsData["message"].ToString());
 
             }
             catch (Exception e)
@@ -1001,7 +1009,7 @@ namespace BrileTia.Received.V3.App
                                 float percent = (float)e.BytesReceived / (float)e.TotalBytesToReceive;
                             };
 
-                            string encodedKey = System.Net.WebUtility.UrlEncode(fileKey);
+                            string encodedKey = string.Join("/", fileKey.TrimStart('/').Split('/').Select(Uri.EscapeDataString));
 
                             Console.WriteLine(encodedKey);
 
@@ -1106,7 +1114,11 @@ namespace BrileTia.Received.V3.App
                         var getAuthorization = HttpAPI.Get("/pc/qcloudcossts/pc", 0);
 
                         if ((int)getAuthorization["code"] == 5001) C.ToApp("pc/systemio/pust", 5001, getAuthorization["data"], getAuthorization["message"].ToString());
-                        if ((int)getAuthorization["code"] != 100) C.ToApp("pc/systemio/pust", (int)getAuthorization["code"], null, getAuthorization["message"].ToString());
+                        if ((int)getAuthorization["code"] != 100)
+                        {
+                            C.ToApp("pc/systemio/pust", (int)getAuthorization["code"], null, getAuthorization["message"].ToString());
+                            continue;
+                        }
 
 
                         if (QCloud.Upload(getAuthorization, saveFile, filePath))
