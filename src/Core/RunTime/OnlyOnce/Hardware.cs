@@ -40,7 +40,7 @@ namespace BrileTia.Core.RunTime.OnlyOnce
         {
             HardwareConfig.Win32BaseBoard = new Win32BaseBoard().Get();
             HardwareConfig.Win32Bios = new Win32Bios().Get();
-            HardwareConfig.Win32Processo = new Win32Processor().Get();
+            HardwareConfig.Win32Processor = new Win32Processor().Get();
             HardwareConfig.Win32DesktopMonitor = new Win32DesktopMonitor().Get();
             HardwareConfig.Win32DiskDrive = new Win32DiskDrive().Get();
             HardwareConfig.PhysicalMemory = new PhysicalMemory().Get();
@@ -108,12 +108,12 @@ namespace BrileTia.Core.RunTime.OnlyOnce
         private void Cpu()
         {
             // The CPU is keyed on ProcessorId.
-            string processorId = HardwareConfig.Win32Processo.ProcessorId;
+            string processorId = HardwareConfig.Win32Processor.ProcessorId;
             if (Resolve<HardwareUnique>().GetCpu() == processorId)
             {
                 return;
             }
-            string str = HttpUtility.ToPostString(HardwareConfig.Win32Processo);
+            string str = HttpUtility.ToPostString(HardwareConfig.Win32Processor);
             if ((int)HttpAPI.Post("/pc/hardwarecpu/add", str)["code"] != 100)
             {
 
@@ -155,17 +155,17 @@ namespace BrileTia.Core.RunTime.OnlyOnce
             // holds, so nothing is sent.
             if (HardwareConfig.Win32DiskDrive.Count == local.Count())
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> current = new List<string>();
+                List<string> stored = new List<string>();
                 foreach (Win32DiskDriveInfo diskdrive in HardwareConfig.Win32DiskDrive)
                 {
-                    list.Add(diskdrive.Model);
+                    current.Add(diskdrive.Model);
                 }
                 foreach (JToken json in local)
                 {
-                    list2.Add(json.ToString());
+                    stored.Add(json.ToString());
                 }
-                if (IsEqual(list, list2))
+                if (IsEqual(current, stored))
                 {
                     return;
                 }
@@ -174,10 +174,10 @@ namespace BrileTia.Core.RunTime.OnlyOnce
 
             JArray ps = new JArray();
             int i = 0;
-            foreach (Win32DiskDriveInfo diskdrive2 in HardwareConfig.Win32DiskDrive)
+            foreach (Win32DiskDriveInfo diskdrive in HardwareConfig.Win32DiskDrive)
             {
 
-                string str = HttpUtility.ToPostString(diskdrive2);
+                string str = HttpUtility.ToPostString(diskdrive);
                 i++;
                 // Only the first post of a batch carries isdelete=1, so the server may replace the
                 // earlier list before the rest are added.
@@ -194,7 +194,7 @@ namespace BrileTia.Core.RunTime.OnlyOnce
                     // Only models the server accepted are stored; if some posts fail, the stored
                     // list is shorter than the device list and the next run posts every device
                     // again.
-                    ps.Add(diskdrive2.Model);
+                    ps.Add(diskdrive.Model);
                 }
             }
             // When every post fails nothing is written, so the old stored list stays.
@@ -210,18 +210,18 @@ namespace BrileTia.Core.RunTime.OnlyOnce
 
             if (HardwareConfig.PhysicalMemory.Count == local.Count())
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> current = new List<string>();
+                List<string> stored = new List<string>();
                 foreach (PhysicalMemoryInfo info in HardwareConfig.PhysicalMemory)
                 {
                     // Memory modules are keyed on SerialNumber.
-                    list.Add(info.SerialNumber);
+                    current.Add(info.SerialNumber);
                 }
                 foreach (JToken json in local)
                 {
-                    list2.Add(json.ToString());
+                    stored.Add(json.ToString());
                 }
-                if (IsEqual(list, list2))
+                if (IsEqual(current, stored))
                 {
                     return;
                 }
@@ -258,18 +258,18 @@ namespace BrileTia.Core.RunTime.OnlyOnce
 
             if (HardwareConfig.Win32VideoController.Count == local.Count())
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> current = new List<string>();
+                List<string> stored = new List<string>();
                 foreach (Win32VideoControllerInfo info in HardwareConfig.Win32VideoController)
                 {
                     // Video controllers are keyed on Name, as they are stored.
-                    list.Add(info.Name);
+                    current.Add(info.Name);
                 }
                 foreach (JToken json in local)
                 {
-                    list2.Add(json.ToString());
+                    stored.Add(json.ToString());
                 }
-                if (IsEqual(list, list2))
+                if (IsEqual(current, stored))
                 {
                     return;
                 }
@@ -306,18 +306,18 @@ namespace BrileTia.Core.RunTime.OnlyOnce
 
             if (HardwareConfig.Win32NetworkAdapter.Count == local.Count())
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> current = new List<string>();
+                List<string> stored = new List<string>();
                 foreach (Win32NetworkAdapterInfo info in HardwareConfig.Win32NetworkAdapter)
                 {
                     // Network adapters are keyed on Name.
-                    list.Add(info.Name);
+                    current.Add(info.Name);
                 }
                 foreach (JToken json in local)
                 {
-                    list2.Add(json.ToString());
+                    stored.Add(json.ToString());
                 }
-                if (IsEqual(list, list2))
+                if (IsEqual(current, stored))
                 {
                     return;
                 }
@@ -358,17 +358,17 @@ namespace BrileTia.Core.RunTime.OnlyOnce
 
             if (HardwareConfig.Win32SoundDevice.Count == local.Count())
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> current = new List<string>();
+                List<string> stored = new List<string>();
                 foreach (Win32SoundDeviceInfo info in HardwareConfig.Win32SoundDevice)
                 {
-                    list.Add(info.Name);
+                    current.Add(info.Name);
                 }
                 foreach (JToken json in local)
                 {
-                    list2.Add(json.ToString());
+                    stored.Add(json.ToString());
                 }
-                if (IsEqual(list, list2))
+                if (IsEqual(current, stored))
                 {
                     return;
                 }

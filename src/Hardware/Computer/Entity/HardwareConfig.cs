@@ -20,7 +20,7 @@ namespace BrileTia.Hardware.Computer.Entity
         /// <summary>
         /// Processor.
         /// </summary>
-        public static Win32ProcessorInfo Win32Processo { get; set; }
+        public static Win32ProcessorInfo Win32Processor { get; set; }
 
         /// <summary>
         /// Monitor.
