@@ -9,7 +9,7 @@ namespace BrileTia.Http
         public abstract Encoding Encoding { get; set; }
         public abstract WebHeaderCollection Headers { get; set; }
         public abstract CookieContainer Cookies { get; set; }
-        public abstract string UploadString(String address, string userToken);
+        public abstract string UploadString(String address, string data);
 
         public abstract string DownloadString(string address);
         public abstract string DownloadString(Uri address);

@@ -25,10 +25,10 @@ namespace BrileTia.Http
 
         public override CookieContainer Cookies { get; set; } = new CookieContainer();
 
-        public override string UploadString(string address, string userToken)
+        public override string UploadString(string address, string data)
         {
             _client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-            return _client.UploadString(address, userToken);
+            return _client.UploadString(address, data);
         }
 
         public override string DownloadString(string address)

@@ -96,20 +96,20 @@ namespace BrileTia.Core.Error
         /// </summary>
         private void Working()
         {
-            bool num = false;
+            bool online = false;
             while (true)
             {
                 try
                 {
                     //检测网络是否可用
-                    if (!num)
+                    if (!online)
                     {
                         // Once the network has been seen online, it is never rechecked.
-                        num = AppReady.IsNetworkOnline();
+                        online = AppReady.IsNetworkOnline();
                     }
                     
                     //如果检测为非连接，则跳过本次循环等待下次检测
-                    if (!num)
+                    if (!online)
                     {
                         // The finally block still sleeps 5s, so this does not spin.
                         continue;
@@ -146,7 +146,7 @@ namespace BrileTia.Core.Error
                                     + "&content=" + HttpUtility.UrlEncode(Newtonsoft.Json.JsonConvert.SerializeObject(data["content"]),
                                         System.Text.Encoding.UTF8);
                     //发送post请求
-                    var result = webclient.UploadString(GlobalConfig.ErrorCollectURL + "&t="+ TimesHelper.TimeStamp(true) + "", ipData);
+                    webclient.UploadString(GlobalConfig.ErrorCollectURL + "&t="+ TimesHelper.TimeStamp(true) + "", ipData);
                 }
                 catch (Exception ex)
                 {

@@ -33,7 +33,7 @@ namespace BrileTia.Core.Task.Hardware
     public virtual void Handle()
     {
       var factory = C.Resolve<ThreadFactory>();
-      factory.Cycle((Action)CallBack, 3000);
+      factory.Cycle(CallBack, 3000);
     }
 
     private void GetSurvival()
@@ -74,10 +74,10 @@ namespace BrileTia.Core.Task.Hardware
       data["Cpu"]["numberofprocessors"] = Computer.Package.Cpu.Singleton.CoreCount; //用核心数当做进程数
       data["Cpu"]["rpm"] = (int)Computer.Package.Mainboard.Singleton.Value;
 
-      var list = OpenHardwareMonitorExtend.GetFan();
-      if (list != null)
+      var fans = OpenHardwareMonitorExtend.GetFan();
+      if (fans != null)
       {
-        data["Cpu"]["CpuSpeedList"] = JsonConvert.SerializeObject(list);
+        data["Cpu"]["CpuSpeedList"] = JsonConvert.SerializeObject(fans);
       }
 
       //磁盘信息
@@ -89,8 +89,8 @@ namespace BrileTia.Core.Task.Hardware
       JObject diskJson = new JObject();
       diskJson["hd"] = new JArray();
 
-      var list_ = HardDiskHelper.GetDiskList();
-      foreach (var item in list_)
+      var disks = HardDiskHelper.GetDiskList();
+      foreach (var item in disks)
       {
         JObject dataItem = new JObject();
         dataItem["FreeSpace"] = item.FreeSpace;

@@ -22,7 +22,7 @@ namespace BrileTia.Core.Task.Software
     public virtual void Handle()
     {
       var factory = C.Resolve<ThreadFactory>();
-      factory.Cycle((Action)CallBack, 3000);
+      factory.Cycle(CallBack, 3000);
     }
     public void CallBack()
     {
@@ -39,12 +39,12 @@ namespace BrileTia.Core.Task.Software
       var uninstallToken = UninstallSoft.FirstToEnd();
       if (uninstallToken != null)
       {
-        var uninstallToken1 = new JObject();
+        var uninstallEntry = new JObject();
         // Only FilePath is forwarded for uninstalls.
-        uninstallToken1["FilePath"] = uninstallToken["FilePath"];
+        uninstallEntry["FilePath"] = uninstallToken["FilePath"];
         var uninstallJToken = new JObject();
         uninstallJToken["data"] = new JArray();
-        ((JArray)uninstallJToken["data"]).Add(uninstallToken1);
+        ((JArray)uninstallJToken["data"]).Add(uninstallEntry);
         GlobalPackage.Websocket.V1("pc/computerapp/uninstall", uninstallJToken);
       }
       var renameToken = RenameSoft.FirstToEnd();

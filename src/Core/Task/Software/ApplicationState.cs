@@ -19,7 +19,7 @@ namespace BrileTia.Core.Task.Software
     public virtual void Handle()
     {
       var factory = C.Resolve<ThreadFactory>();
-      factory.Cycle((Action)CallBack, 3000);
+      factory.Cycle(CallBack, 3000);
     }
     public void CallBack()
     {
