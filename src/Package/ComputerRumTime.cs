@@ -53,10 +53,8 @@ namespace BrileTia.Package {
             // the receiver must parse it a second time.
             info["Hd"]["disk_space"] = JsonConvert.SerializeObject(diskInfo);
             info["Memory"] = new JObject();
-            // Scaled by 1024 and rounded; the used figure below is worked out but never put into
-            // the report.
+            // Scaled by 1024 and rounded.
             double AvailableMemory = Math.Round(Memory.Singleton.AvailableMemory * 1024);
-            double UsedMemory = Math.Round(Memory.Singleton.UsedMemory * 1024);
             var MemoryScale = Math.Round(Memory.Singleton.MemoryScale);
             info["Memory"]["cid"] = computerId;
             info["Memory"]["usedpercentum"] = MemoryScale;

@@ -11,7 +11,7 @@ namespace BrileTia.Utility
         /// <summary>
         /// Replaces a leading &lt;Tag&gt; (an Environment.SpecialFolder name) with that folder, e.g. &lt;Desktop&gt;\a; \ in the rest becomes the system's separator.
         /// </summary>
-        public static string RelaceTags(string path)
+        public static string ReplaceTags(string path)
         {
             int end = path.IndexOf('>');
             var folder = (Environment.SpecialFolder)Enum.Parse(typeof(Environment.SpecialFolder), path.Substring(1, end - 1), true);

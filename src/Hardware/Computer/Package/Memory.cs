@@ -19,11 +19,6 @@ namespace BrileTia.Hardware.Computer.Package
         public float AvailableMemory => SensorHelper.Value(HardwareType.RAM, SensorType.Data, "Available Memory");
 
         /// <summary>
-        /// Used memory, GB.
-        /// </summary>
-        public float UsedMemory => SensorHelper.Value(HardwareType.RAM, SensorType.Data, "Used Memory");
-
-        /// <summary>
         /// Share in use, %.
         /// </summary>
         public float MemoryScale => SensorHelper.Value(HardwareType.RAM, SensorType.Load, "Memory");

@@ -29,13 +29,13 @@ namespace BrileTia.Received.V3.App
 
             string path = data["data"]["path"].ToString();
 
-            string platfrom = data["data"]["platform"].ToString();
+            string platform = data["data"]["platform"].ToString();
 
             string user_id = data["data"]["user_id"].ToString();
 
             if (path.StartsWith("<"))
             {
-                path = RouteHelper.RelaceTags(path);
+                path = RouteHelper.ReplaceTags(path);
             }
 
 
@@ -52,7 +52,7 @@ namespace BrileTia.Received.V3.App
 
             string md5 = FileOperateHelper.GetMD5HashFromFile(path);
 
-            string saveFile = "preview/" + platfrom + "/" + DateTime.Now.ToString("yyyyMMdd") + "/" + user_id + "/" + user_id + "_" + md5 + "_" + fileInfo.Name;
+            string saveFile = "preview/" + platform + "/" + DateTime.Now.ToString("yyyyMMdd") + "/" + user_id + "/" + user_id + "_" + md5 + "_" + fileInfo.Name;
 
             var uploadToken = HttpAPI.Get("/pc/qcloudcossts/pc", 0);
 
@@ -134,15 +134,12 @@ namespace BrileTia.Received.V3.App
 
         static Dictionary<int, bool> existList = new Dictionary<int, bool>();
 
-        public static void DownloaderXFactory_DownloadProgressChanged(object sender, MultiThreadDownloader e)
+        public static void DownloaderXFactory_DownloadProgressChanged(object sender, MultiThreadDownloader multiThreadDownloader)
         {
 
 
             DownloaderXModel data = ((DownloaderX<DownloaderXModel>)sender).GetData;
-            MultiThreadDownloader multiThreadDownloader = e;
 
-            int percent = multiThreadDownloader.TotalProgress;
-            long mbspeed = multiThreadDownloader.TotalSpeedInBytes;
 
 
             bool existFlag = false;
@@ -196,10 +193,10 @@ namespace BrileTia.Received.V3.App
             GlobalPackage.Websocket.V3Ansy("pc/push/app", jsonObject, "-1");
 
             //每隔3秒通知后端一次
-            TimeSpan t3 = DateTime.Now - beginTime.GetOrAdd(data.Id, DateTime.MinValue);
-            if ((int)t3.TotalSeconds >= 3)
+            TimeSpan elapsed = DateTime.Now - beginTime.GetOrAdd(data.Id, DateTime.MinValue);
+            if ((int)elapsed.TotalSeconds >= 3)
             {
-                Console.WriteLine(data.Data["file_name"].ToString() + " - " + data.Data["id"].ToString() + " - " + "已下载:" + t3.TotalSeconds.ToString() + " 秒" + " 通知后端");
+                Console.WriteLine(data.Data["file_name"].ToString() + " - " + data.Data["id"].ToString() + " - " + "已下载:" + elapsed.TotalSeconds.ToString() + " 秒" + " 通知后端");
                 Newtonsoft.Json.Linq.JObject content = new Newtonsoft.Json.Linq.JObject();
                 content["file_url"] = data.Data["url"].ToString();
                 content["file_id"] = data.Data["id"].ToString();
@@ -392,7 +389,7 @@ namespace BrileTia.Received.V3.App
                     string file_path = f["file_path"].ToString();
                     if (file_path.StartsWith("<"))
                     {
-                        file_path = RouteHelper.RelaceTags(file_path);
+                        file_path = RouteHelper.ReplaceTags(file_path);
                     }
 
                     string savePathFile = file_path + "\\HiPC上传_" + LocalFileName(f["file_name"]?.ToString());
@@ -457,7 +454,7 @@ namespace BrileTia.Received.V3.App
                         {"code","1001" }
                 };
 
-                var updateRun = HttpAPI.Post("/pc/cloudfile/file_upload_failed", updatePostData);
+                HttpAPI.Post("/pc/cloudfile/file_upload_failed", updatePostData);
 
 
                 jsonObject["data"]["data"]["message"] = e.Message;
@@ -480,12 +477,12 @@ namespace BrileTia.Received.V3.App
             {
 
                 string path = data["data"]["file"].ToString(); //文件路径
-                string platfrom = data["data"]["platform"].ToString();
+                string platform = data["data"]["platform"].ToString();
                 string user_id = data["data"]["user_id"].ToString();
 
                 if (path.StartsWith("<"))
                 {
-                    path = RouteHelper.RelaceTags(path);
+                    path = RouteHelper.ReplaceTags(path);
                 }
 
                 retJson["type"] = "pc/push/app";
@@ -513,7 +510,7 @@ namespace BrileTia.Received.V3.App
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(fileInfo.Name);
 
 
-                string saveFile = "/share/" + platfrom + "/" + DateTime.Now.ToString("yyyyMMdd") + "/" + fileNameWithoutExtension + "_" + tempNewTime + fileInfo.Extension;
+                string saveFile = "/share/" + platform + "/" + DateTime.Now.ToString("yyyyMMdd") + "/" + fileNameWithoutExtension + "_" + tempNewTime + fileInfo.Extension;
 
                 var qcloudstsData = HttpAPI.Post("/pc/qcloudcossts/pc", "");
 
@@ -656,7 +653,7 @@ namespace BrileTia.Received.V3.App
 
                     if (strFilePath.StartsWith("<"))
                     {
-                        strFilePath = RouteHelper.RelaceTags(strFilePath);
+                        strFilePath = RouteHelper.ReplaceTags(strFilePath);
                     }
 
                     if (FileCommon.IsFileDelete(strFilePath))
@@ -787,7 +784,7 @@ namespace BrileTia.Received.V3.App
 
                     if (filePath.StartsWith("<"))
                     {
-                        filePath = RouteHelper.RelaceTags(filePath);
+                        filePath = RouteHelper.ReplaceTags(filePath);
                     }
 
                     if (System.IO.File.Exists(filePath))
@@ -859,7 +856,7 @@ namespace BrileTia.Received.V3.App
 
             if (path.StartsWith("<"))
             {
-                path = RouteHelper.RelaceTags(path);
+                path = RouteHelper.ReplaceTags(path);
             }
 
 
@@ -985,8 +982,8 @@ namespace BrileTia.Received.V3.App
                             {
 
 
-                                TimeSpan t3 = DateTime.Now - startTime;
-                                if ((int)t3.TotalSeconds >= 3)
+                                TimeSpan elapsed = DateTime.Now - startTime;
+                                if ((int)elapsed.TotalSeconds >= 3)
                                 {
                                     Newtonsoft.Json.Linq.JObject content = new Newtonsoft.Json.Linq.JObject();
                                     content["file_url"] = fileUrl;
@@ -1006,7 +1003,6 @@ namespace BrileTia.Received.V3.App
 
 
 
-                                float percent = (float)e.BytesReceived / (float)e.TotalBytesToReceive;
                             };
 
                             string encodedKey = string.Join("/", fileKey.TrimStart('/').Split('/').Select(Uri.EscapeDataString));
@@ -1024,7 +1020,7 @@ namespace BrileTia.Received.V3.App
                     {"file_save_download_id",fileId },
 
                 };
-                        var updateRun = HttpAPI.Post("/pc/filesavedownload/update", taskUpdatePostData);
+                        HttpAPI.Post("/pc/filesavedownload/update", taskUpdatePostData);
 
                     }
                 }
@@ -1038,7 +1034,7 @@ namespace BrileTia.Received.V3.App
 
                     Console.WriteLine(e);
 
-                    var updateRunFailed = HttpAPI.Post("/pc/filesavedownload/failed", taskUpdatePostDataFailed);
+                    HttpAPI.Post("/pc/filesavedownload/failed", taskUpdatePostDataFailed);
 
 
                 }
@@ -1124,7 +1120,7 @@ namespace BrileTia.Received.V3.App
                         if (QCloud.Upload(getAuthorization, saveFile, filePath))
                         {
 
-                            Dictionary<string, string> saveParamter = new Dictionary<string, string>
+                            Dictionary<string, string> saveParameter = new Dictionary<string, string>
                             {
                                 {"file_key",saveFile },
                                 {"file_name",fileInfo.Name },
@@ -1135,7 +1131,7 @@ namespace BrileTia.Received.V3.App
                                 {"target_computer_id",TargetComputerId.ToString()}
                             };
 
-                            var saveRun = HttpAPI.Post("/pc/filesavedownload/add_by_send_computer_file", saveParamter);
+                            var saveRun = HttpAPI.Post("/pc/filesavedownload/add_by_send_computer_file", saveParameter);
 
                             Console.WriteLine(saveRun);
                             if ((int)saveRun["code"] == 100)
@@ -1207,7 +1203,7 @@ namespace BrileTia.Received.V3.App
             return index < 0 ? name : name.Substring(index + 1);
         }
 
-        void SendToServer(FileInfo fileInfo, string msg, string sence)
+        void SendToServer(FileInfo fileInfo, string msg, string scene)
         {
 
 
@@ -1219,7 +1215,7 @@ namespace BrileTia.Received.V3.App
                                    {"file_path",fileInfo.FullName},
                                    {"error_code","10001"},
                                    {"error_message",msg},
-                                   {"sence",sence}
+                                   {"sence",scene}
                                 };
 
             HttpAPI.Post("/pc/fileuploadfailedlog/add", addPostData);
