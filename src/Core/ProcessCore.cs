@@ -3,7 +3,7 @@ using System;
 namespace BrileTia.Core
 {
     /// <summary>
-    /// Raises application events. Oauth, OnConfigLoadComplete and OnAuthSucess invoke without a
+    /// Raises application events. Oauth, OnConfigLoadComplete and OnAuthSuccess invoke without a
     /// null check, so a subscriber must be attached first.
     /// </summary>
     public class ProcessCore
@@ -41,7 +41,7 @@ namespace BrileTia.Core
         /// <summary>
         /// 认证完成事件区
         /// </summary>
-        public event EventHandler AuthSucessEvent;
+        public event EventHandler AuthSuccessEvent;
 
         #endregion
 
@@ -95,9 +95,9 @@ namespace BrileTia.Core
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public void OnAuthSucess(object sender, EventArgs e)
+        public void OnAuthSuccess(object sender, EventArgs e)
         {
-            AuthSucessEvent(sender, e);
+            AuthSuccessEvent(sender, e);
         }
 
         #endregion

@@ -17,14 +17,14 @@ namespace BrileTia.Guard
     {
         public virtual void Start()
         {
-            GlobalData.ProcessCore.AuthSucessEvent += AuthSucess;
+            GlobalData.ProcessCore.AuthSuccessEvent += AuthSuccess;
             GlobalEvents.Instance().HardwareEquipmentChangeEvent += HardwareChange.Handle;
             C.Resolve<CollectRuntimeDays>().ClientOpen();
         }
 
-        private void AuthSucess(object sender, EventArgs e)
+        private void AuthSuccess(object sender, EventArgs e)
         {
-            AuthMiddleware.Sucess();
+            AuthMiddleware.Success();
             RunTime.Everytime();
             RunTime.OnlyOnce();
         }

@@ -91,7 +91,7 @@ namespace BrileTia.Guard
             C.Resolve<Core.Config.Client>().Save(GlobalObject.ClientConfig);
             GlobalData.DeviceID = config.ComputerId;
             GlobalData.USERID = (int)message["data"]["user_id"];
-            GlobalData.ProcessCore.OnAuthSucess(this, EventArgs.Empty);
+            GlobalData.ProcessCore.OnAuthSuccess(this, EventArgs.Empty);
         }
 
         private void UnOauth(object sender, EventArgs e)

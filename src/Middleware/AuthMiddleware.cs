@@ -4,7 +4,7 @@ namespace BrileTia.Middleware
 {
     internal class AuthMiddleware
     {
-        public static void Sucess()
+        public static void Success()
         {
             // Resets the runtime service when authorization succeeds.
             RuntimeService.Reset();

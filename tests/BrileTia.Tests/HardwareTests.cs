@@ -56,7 +56,7 @@ namespace BrileTia.Tests
             {
                 Assert.True(Wait(() => Printed.Count(runtime, "\"usedpercentum\":77.0") > 0, 10));
             }
-            var info = C.Resolve<ComputerRumTime>().GetInfo("5");
+            var info = C.Resolve<ComputerRunTime>().GetInfo("5");
             Assert.Equal(new[] { "Cpu", "Hd", "Memory", "Soft" }, info.Children<Newtonsoft.Json.Linq.JProperty>().Select(p => p.Name));
             Assert.Equal("5", (string)info["Memory"]["cid"]);
             Assert.Contains("PartitionName", (string)info["Hd"]["disk_space"]);

@@ -10,9 +10,9 @@ namespace BrileTia.Bootstrap.RegisterType
     {
         public static void Register()
         {
-            // Each Resolve gives a new ThreadFactory; only ComputerRumTime is shared.
+            // Each Resolve gives a new ThreadFactory; only ComputerRunTime is shared.
             GlobalObject.AutofacBuilder.RegisterType<ThreadFactory>().EnableClassInterceptors();
-            GlobalObject.AutofacBuilder.RegisterType<ComputerRumTime>().SingleInstance().EnableClassInterceptors();
+            GlobalObject.AutofacBuilder.RegisterType<ComputerRunTime>().SingleInstance().EnableClassInterceptors();
         }
     }
 }

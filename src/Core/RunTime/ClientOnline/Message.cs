@@ -3,7 +3,7 @@ namespace BrileTia.Core.RunTime.ClientOnline
     /// <summary>
     /// Handle does nothing.
     /// </summary>
-    class Messgae
+    class Message
     {
         public void Handle()
         {

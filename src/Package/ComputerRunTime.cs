@@ -14,7 +14,7 @@ namespace BrileTia.Package {
     /// Calls go through the intercepting proxy, so members meant to be hooked must stay virtual.
     /// </summary>
     [Intercept(typeof(HookInterceptor))]
-    public class ComputerRumTime {
+    public class ComputerRunTime {
         /// <summary>
         /// Every section carries the same cid so the receiver can tie the parts back to one
         /// computer.
