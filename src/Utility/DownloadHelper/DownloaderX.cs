@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using WindowsFormsApp1;
 
 namespace BrileTia.Utility.DownloadHelper
 {

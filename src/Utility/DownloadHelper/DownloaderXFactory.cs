@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WindowsFormsApp1;
 
 namespace BrileTia.Utility.DownloadHelper
 {

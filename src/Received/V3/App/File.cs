@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
-using WindowsFormsApp1;
 
 namespace BrileTia.Received.V3.App
 {

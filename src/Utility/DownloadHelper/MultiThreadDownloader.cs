@@ -3,7 +3,7 @@ using System.IO;
 using System.Net;
 using System.Threading.Tasks;
 
-namespace WindowsFormsApp1
+namespace BrileTia.Utility.DownloadHelper
 {
     /// <summary>
     /// Downloads one file over HTTP; a resume asks for the rest with a Range request, keeping the bytes already in the file.
